@@ -1,0 +1,29 @@
+/*
+ * Holds one keyboard key choice: a name, a display text and the Windows Forms Keys value, plus
+ * Desc and Game text. Clone copies only the first three.
+ */
+using System.Windows.Forms;
+
+namespace Solrofen.Gamepad
+{
+    public class GamepadKeyboardKey
+    {
+        public string Name;
+        public string Display;
+        public Keys Key;
+        public string Desc { get; set; }
+        public string Game { get; set; }
+
+        public GamepadKeyboardKey(string name1, string name2, Keys k)
+        {
+            this.Name = name1;
+            this.Display = name2;
+            this.Key = k;
+        }
+
+        public static GamepadKeyboardKey Clone(GamepadKeyboardKey gk)
+        {
+            return new GamepadKeyboardKey(gk.Name, gk.Display, gk.Key);
+        }
+    }
+}
