@@ -2,7 +2,7 @@
  * Handles one websocket client of the gamepad server. Each incoming text is split into a protocol
  * token and its payload; a few tokens are handled here and the rest go to the base class. Accepted
  * runs at connection, turns away clients whose player does not fit the requested websocket path,
- * and gives players strictly between MobilePlayer1 and MobilePlayer9 a GamepadConfig in
+ * and gives players strictly between AllPlayers and AllMonitors a GamepadConfig in
  * _keyConfig. Key queries, saves and FetchKeyConfigs answer from that config, and connecting or
  * disconnecting first releases every key it lists.
  */
@@ -208,13 +208,13 @@ namespace Solrofen.Gamepad
         protected override void Accepted()
         {
             // The access path decides the rule. The mobile and setting sockets admit only players
-            // strictly between MobilePlayer1 and MobilePlayer9, the PC socket admits only
+            // strictly between AllPlayers and AllMonitors, the PC socket admits only
             // Monitor0, and a refused client gets a SolrofenException.
             string url = Header["AccessURL"];
 
             if (url == Defines.GetURL(Defines.GAMEPAD_WEBSOCKET_MOBILE))
             {
-                if (Player <= PlayerType.MobilePlayer1 || Player >= PlayerType.MobilePlayer9)
+                if (Player <= PlayerType.AllPlayers || Player >= PlayerType.AllMonitors)
                 {
                     throw new SolrofenException("You May Not Connect");
                 }
@@ -225,18 +225,18 @@ namespace Solrofen.Gamepad
             }
             if (url == Defines.GetURL(Defines.GAMEPAD_WEBSOCKET_SETTING))
             {
-                if (Player <= PlayerType.MobilePlayer1 || Player >= PlayerType.MobilePlayer9)
+                if (Player <= PlayerType.AllPlayers || Player >= PlayerType.AllMonitors)
                 {
                     throw new SolrofenException("You May Not Connect");
                 }
             }
 
-            if (Player > PlayerType.MobilePlayer1 && Player < PlayerType.MobilePlayer9)
+            if (Player > PlayerType.AllPlayers && Player < PlayerType.AllMonitors)
             {
                 // Player1 gets the P1 layout and every other player in range gets P2, both with
                 // the _0STICK_4KEY_LR type.
                 _keyConfig = new GamepadConfig(
-                    Player == PlayerType.Player1 ? GAMEPAD_PLAYER.P1 : GAMEPAD_PLAYER.P2,
+                    Player == PlayerType.Player1 ? GAMEPAD_PLAYER._GAMEPAD1 : GAMEPAD_PLAYER._GAMEPAD2,
                     GAMEPAD_TYPE._0STICK_4KEY_LR
                     );
             }

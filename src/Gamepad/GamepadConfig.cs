@@ -431,7 +431,7 @@ namespace Solrofen.Gamepad
         /// </summary>
         private void Load()
         {
-            var en = Utils.Entity.Read(_path);
+            var en = Utils.Entity.Read(_path, typeof(Utils.Entity));
             ResetKeyMaps(_gamepadtype);
             foreach (var key in en._entity.Keys)
             {

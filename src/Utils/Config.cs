@@ -37,7 +37,7 @@ namespace Solrofen.Utils
 
         /// <summary>
         /// Creates the settings folder when it is missing; a failure to create it is swallowed, so
-        /// callers get no signal of it.
+        /// callers get no signal of it. Then loads the settings file, or starts empty without one.
         /// </summary>
         public static void InitConfig()
         {
@@ -46,6 +46,7 @@ namespace Solrofen.Utils
                 try { Directory.CreateDirectory(System.IO.Path.GetDirectoryName(Path)); } catch { }
             }
 
+            _config = Entity.Read(Path, typeof(Entity), true);
             Changed = false;
         }
 

@@ -268,7 +268,7 @@ namespace Solrofen.Utils
 
         /// <summary>
         /// The leaving client's IP and Sid are broadcast to every client before the entry is
-        /// removed. Types below Moniter0 decrement the player count; Moniter0 and above decrement
+        /// removed. Types below Monitor0 decrement the player count; Monitor0 and above decrement
         /// the monitor count.
         /// </summary>
         public virtual void OnClientDisconnected(ClientPoint client)
@@ -284,7 +284,7 @@ namespace Solrofen.Utils
             if (Clients.ContainsKey(client.Sid))
                 Clients.Remove(client.Sid);
 
-            if (client.Player < ClientPoint.PlayerType.Moniter0)
+            if (client.Player < ClientPoint.PlayerType.Monitor0)
             {
                 WSServer.MinusPlayer();
             }
@@ -634,7 +634,7 @@ namespace Solrofen.Utils
         }
 
         /// <summary>
-        /// Counts types strictly between Start and Moniter0, the same upper bound
+        /// Counts types strictly between AllPlayers and Monitor0, the same upper bound
         /// OnClientDisconnected uses for players.
         /// </summary>
         public virtual int PlayerCount
@@ -644,7 +644,7 @@ namespace Solrofen.Utils
                 int count = 0;
                 foreach (var key in Clients.Keys)
                 {
-                    if (Clients[key].Player > ClientPoint.PlayerType.Start && Clients[key].Player < ClientPoint.PlayerType.Moniter0)
+                    if (Clients[key].Player > ClientPoint.PlayerType.AllPlayers && Clients[key].Player < ClientPoint.PlayerType.Monitor0)
                     {
                         count += 1;
                     }
@@ -655,7 +655,7 @@ namespace Solrofen.Utils
         }
 
         /// <summary>
-        /// Counts types above Moniter0, up to and including Moniter99.
+        /// Counts types above Monitor0, up to and including MonitorCommon.
         /// </summary>
         public virtual int MoniterCount
         {
@@ -664,7 +664,7 @@ namespace Solrofen.Utils
                 int count = 0;
                 foreach (var key in Clients.Keys)
                 {
-                    if (Clients[key].Player > ClientPoint.PlayerType.Moniter0 && Clients[key].Player <= ClientPoint.PlayerType.Moniter99)
+                    if (Clients[key].Player > ClientPoint.PlayerType.Monitor0 && Clients[key].Player <= ClientPoint.PlayerType.MonitorCommon)
                     {
                         count += 1;
                     }

@@ -125,7 +125,7 @@ namespace Solrofen.Utils
 		private static string KeyCodeToUnicode(Keys key, bool shift = false)
 		{
 			// 常時バッファからキー状態を得られるよう、GetKeyboardState がキモです。
-			byte[] keyStates = new byte[255];
+			byte[] keyStates = new byte[256];
 			if (!GetKeyboardState(keyStates))
 				return "";
 			if (shift)

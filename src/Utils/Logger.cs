@@ -1,6 +1,6 @@
 /*
  * Prefixes log text with a level tag and hands it to Write; the MethodBase overloads first add the
- * declaring type and method name.
+ * declaring type and method name. Write appends each line to the file, stamped with its time.
  */
 using System.Reflection;
 
@@ -68,7 +68,10 @@ namespace Solrofen.Utils
 
         protected void Write(string txt)
 		{
-
+			lock (_lock)
+			{
+				SimpleFile.Append(_path, System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + txt + "\r\n");
+			}
 		}
 
 		public void Switch2NewFile()
