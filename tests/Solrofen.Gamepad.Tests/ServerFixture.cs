@@ -8,6 +8,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Solrofen.Utils;
 using Solrofen.WebServer;
@@ -23,18 +24,28 @@ namespace Solrofen.Gamepad.Tests
         public int Port { get; private set; }
         public Server Server { get; private set; }
 
+        public static readonly string InputLog = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + "_input.log");
+
         public ServerFixture()
         {
-            Start();
+            Environment.SetEnvironmentVariable("USER32_INPUT_LOG", InputLog);
+            Start("");
         }
 
-        public void Start(string settings = "")
+        /// <summary>Stops the server and starts a new one, on a new port, with these settings.</summary>
+        public void Restart(string settings = "")
+        {
+            Server.Stop();
+            Start(settings);
+        }
+
+        private void Start(string settings)
         {
             var listener = new TcpListener(IPAddress.Parse(Host.IP), 0);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            WriteSettings("\"PORT\":\"" + Port + "\"" + settings);
+            WriteSettings("\"PORT\":\"" + Port + "\"" + (settings == "" ? "" : "," + settings));
 
             Server = new Server();
             var server = Server;
@@ -55,10 +66,11 @@ namespace Solrofen.Gamepad.Tests
         }
 
         /// <summary>Sends raw request text and reads the answer until the server closes.</summary>
-        public string Request(string request)
+        public string Request(string request, string from = null)
         {
-            using (var client = new TcpClient(Host.IP, Port))
+            using (var client = from == null ? new TcpClient() : new TcpClient(new IPEndPoint(IPAddress.Parse(from), 0)))
             {
+                client.Connect(Host.IP, Port);
                 var stream = client.GetStream();
                 var bytes = Encoding.UTF8.GetBytes(request);
                 stream.Write(bytes, 0, bytes.Length);
@@ -67,9 +79,32 @@ namespace Solrofen.Gamepad.Tests
             }
         }
 
-        public string Get(string url, string headers = "")
+        public string Get(string url, string from = null)
         {
-            return Request("GET " + url + " HTTP/1.1\r\nHost: test\r\n" + headers + "\r\n");
+            return Request("GET " + url + " HTTP/1.1\r\nHost: test\r\n\r\n", from);
+        }
+
+        /// <summary>The run's life code, as the PC page hands it to its socket.</summary>
+        public string Life()
+        {
+            return Regex.Match(Get("/g/home"), @"new PcSocket\('([0-9a-f-]{36})'\)").Groups[1].Value;
+        }
+
+        /// <summary>Opens a socket and waits for the server's hand (#SCH#).</summary>
+        public WsClient Open(string path)
+        {
+            var client = new WsClient(Port, path, Life());
+            Assert.NotNull(client.ReceiveUntil("#SCH#"));
+            return client;
+        }
+
+        /// <summary>Opens a socket as player and waits until the server accepts it (#SCA#).</summary>
+        public WsClient Join(string path, string player)
+        {
+            var client = Open(path);
+            client.Send("#SCP#:::" + player);
+            Assert.NotNull(client.ReceiveUntil("#SCA#"));
+            return client;
         }
     }
 
