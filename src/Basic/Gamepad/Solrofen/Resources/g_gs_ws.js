@@ -6,10 +6,7 @@
  */
 function startSetting(life) {
     var pending = null;
-    var socket = openSocket('/g/mbgs', life, {
-        '#SCH#': function () {
-            socket.send('#SCP#:::' + GAMEPAD_PLAYER);
-        },
+    var socket = openSocket('/g/mbgs', life, GAMEPAD_PLAYER, {
         '#SCA#': function () {
             socket.send('#SCF#');
         },

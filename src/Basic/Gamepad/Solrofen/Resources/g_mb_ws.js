@@ -4,10 +4,7 @@
  */
 function startGamepad(life) {
     var status = document.getElementById('status');
-    var socket = openSocket('/g/mbws', life, {
-        '#SCH#': function () {
-            socket.send('#SCP#:::' + GAMEPAD_PLAYER);
-        },
+    var socket = openSocket('/g/mbws', life, GAMEPAD_PLAYER, {
         '#SCA#': function () {
             socket.send('#SCF#');
         },

@@ -5,10 +5,7 @@
  */
 function PcSocket(life) {
     var self = this;
-    this.socket = openSocket('/g/pcws', life, {
-        '#SCH#': function () {
-            self.socket.send('#SCP#:::' + PC_PLAYER);
-        },
+    this.socket = openSocket('/g/pcws', life, PC_PLAYER, {
         '#SCA#': function (sid) {
             self.sid = sid;
             self.socket.send('#SQR#');
