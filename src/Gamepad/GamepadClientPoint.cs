@@ -40,11 +40,11 @@ namespace Solrofen.Gamepad
                     {
                         // The notice is sent before OnClientDisconnected releases the keys, and
                         // the setting page is opened afterwards with this client's PlayerString as
-                        // the p query value.
+                        // the p query value, and the handler's su under security.
                         Messages msg = new Messages(MutipleLanguage.GetString("GAMEPAD_CLOSE_FORSETTING_MSG"), "PRECONFIG", Messages.MessageLevel.Information);
                         Send("#SMG#:::" + msg.ToMessageString(), PlayerType.Self);
                         OnClientDisconnected();
-                        Browsers.OpenWithNewWindow("/g/setting?p=" + PlayerString);
+                        Browsers.OpenWithNewWindow("/g/setting?p=" + PlayerString + (Config.Security ? "&su=" + Parent.SecurityKey : ""));
                         break;
                     }
                 case "#SCG#": //getkey

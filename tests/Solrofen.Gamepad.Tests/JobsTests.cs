@@ -169,6 +169,7 @@ namespace Solrofen.Gamepad.Tests
                 _fx.Restart("\"SECURITY\":\"True\",\"SECURITYKEY\":\"k1\"");
                 Assert.StartsWith("HTTP/1.1 403", _fx.Get("/g/gamepad?p=P1"));
                 Assert.StartsWith("HTTP/1.1 200", _fx.Get("/g/gamepad?p=P1&su=k1"));
+                Assert.Contains("+ '&su=k1'", _fx.Get("/g/js/pc.ws.js"));
                 using (var pc = _fx.Join("/g/pcws?su=k1", "M0"))
                 {
                     pc.Send("#SQR#");

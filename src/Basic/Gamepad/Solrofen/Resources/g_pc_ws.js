@@ -1,7 +1,7 @@
 /*
  * The PC page's socket: joins as the monitor, asks for the phone's address (#SQR#) and shows it as
- * a QR code and as text with the key setting link, lists the phones that come and go, and closes
- * when the service goes down.
+ * a QR code and as text with the key setting link (su added under security), lists the phones that
+ * come and go, and closes when the service goes down.
  */
 function PcSocket(life) {
     var self = this;
@@ -15,7 +15,12 @@ function PcSocket(life) {
             var address = 'http://$HOST$:$PORT$/' + parts[0];
             new QRCode(document.getElementById('qr'), { text: address, width: PC_QR_SIZE, height: PC_QR_SIZE });
             document.getElementById('address').textContent = address;
-            document.getElementById('setting').innerHTML = parts[1];
+            var setting = document.getElementById('setting');
+            setting.innerHTML = parts[1];
+            if ('$SECURITYUP$') {
+                var link = setting.getElementsByTagName('a')[0];
+                link.setAttribute('href', link.getAttribute('href') + '&$SECURITYUP$');
+            }
         },
         '#SCC#': function (payload) {
             self.showClient(payload, 'connected');
