@@ -1,8 +1,7 @@
 /*
  * Starts the program: loads the settings, looks for a browser, shows the tray icon with its menu
  * and starts the server, then runs the message loop until Exit is chosen. Server.Start blocks, so
- * each server runs on a background thread; a stopped Server can't start again, so Start makes a
- * new one.
+ * each server runs on a background thread, and the menu's Start makes a new one.
  */
 using System;
 using System.Threading;

@@ -90,6 +90,15 @@ namespace Solrofen.WebServer
         /// </summary>
         public void Start(string server, int port )
         {
+            // Closes any listener from an earlier run before a new one binds, and makes again the
+            // log and handler that Stop released. Stop does nothing if the status is already
+            // Closed.
+            Stop();
+            if (_main == null)
+            {
+                Log = new Logger(Config.Local + "\\" + Restrict.GetVersion() + "_trace.log");
+                _gamepad = _main = new GamepadHandler() { MainApp = true };
+            }
             Log.Info("Start Server On Version : " + Restrict.GetVersion());
             ResetCount();
             //设置安全性
@@ -99,9 +108,6 @@ namespace Solrofen.WebServer
             if (_screen != null) _screen.MakeSecurity8();
             //start
             _port = port;
-            // Closes any listener from an earlier run before a new one binds. Stop does nothing if
-            // the status is already Closed.
-            Stop();
             try
             {
                 _server = new TcpListener(System.Net.IPAddress.Parse(server), port);
@@ -199,10 +205,18 @@ namespace Solrofen.WebServer
         public void DoAcceptTcpClientCallback(IAsyncResult ar)
         {
             // Runs on a thread-pool thread for each accepted connection. It returns early if the
-            // server has been stopped or the handler has been cleared.
-            if (_status != ConnectStatus.Open || _server == null || _main == null) return;
+            // server has been stopped or the handler has been cleared, or the accept fails because
+            // the listener was stopped; the connection is then closed and Start let go on.
             TcpListener listener = (TcpListener)ar.AsyncState;
-            TcpClient client = listener.EndAcceptTcpClient(ar);
+            TcpClient client;
+            try { client = listener.EndAcceptTcpClient(ar); }
+            catch (Exception) { tcpClientConnected.Set(); return; }
+            if (_status != ConnectStatus.Open || _server == null || _main == null)
+            {
+                client.Close();
+                tcpClientConnected.Set();
+                return;
+            }
             Log.Debug("client connected completed");
             // Signal the calling thread to continue.
             tcpClientConnected.Set();
@@ -245,8 +259,8 @@ namespace Solrofen.WebServer
                         if (pathName.EndsWith(".ico"))
                         {
                             // Icons are looked up by the lowercased file name of the URL, e.g.
-                            // "/Img/Fav.ICO" becomes "fav.ico". Nothing is sent if the name has no
-                            // known type or there is no resource with that name.
+                            // "/Img/Fav.ICO" becomes "fav.ico". A name with no known type or no
+                            // resource gets a 404.
                             string rName = Path.GetFileName(url.ToLower());
                             Type resType = HttpResource.GetObjectType(rName);
                             if (resType != null)
@@ -254,7 +268,9 @@ namespace Solrofen.WebServer
                                 object res = null;
                                 res = Resources.ResourceManager.GetObject(rName);
                                 if (res != null) HttpResource.TransferFile(client, res, resType);
+                                else Err404(client, rName);
                             }
+                            else Err404(client, rName);
                         }
                         else
                         {
@@ -292,7 +308,9 @@ namespace Solrofen.WebServer
                         object res = null;
                         res = Resources.ResourceManager.GetObject(resourceName);
                         if (res != null) HttpResource.TransferFile(client, res, type);
+                        else Err404(client, resourceName);
                     }
+                    else Err404(client, resourceName);
                 }
             }
             catch (Exception ex)

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Threading;
 using Solrofen.License;
 using Solrofen.Utils;
 using Xunit;
@@ -24,6 +25,26 @@ namespace Solrofen.Gamepad.Tests
         {
             Assert.StartsWith("HTTP/1.1 403", _fx.Get("/nothing/here"));
             Assert.Contains("bad url", _fx.Request("POST /home HTTP/1.1\r\nHost: test\r\n\r\n"));
+        }
+
+        [Fact]
+        public void StopEndsStartAndTheSameServerStartsAgain()
+        {
+            var server = _fx.Server;
+            try
+            {
+                server.Stop();
+                var running = new Thread(() => server.Start(Host.IP, _fx.Port)) { IsBackground = true };
+                running.Start();
+                for (int i = 0; i < 100 && server.Status != ConnectStatus.Open; i++) Thread.Sleep(50);
+                Assert.StartsWith("HTTP/1.1 200", _fx.Get("/home"));
+                server.Stop();
+                Assert.True(running.Join(5000));
+            }
+            finally
+            {
+                _fx.Restart();
+            }
         }
 
         [Fact]
