@@ -20,7 +20,7 @@ namespace Solrofen.Gamepad
     {
         /// <summary>
         /// Null until Accepted creates it, and stays null for players outside the mobile range, so
-        /// ReleaseAllKeys and GetConfig test for null first.
+        /// key queries and saves, ReleaseAllKeys and GetConfig test for null first.
         /// </summary>
         private GamepadConfig _keyConfig;
 
@@ -49,7 +49,7 @@ namespace Solrofen.Gamepad
                     }
                 case "#SCG#": //getkey
                     {
-                        if (tks.Length != 2)
+                        if (tks.Length != 2 || _keyConfig == null)
                         {
                             return;
                         }
@@ -72,7 +72,7 @@ namespace Solrofen.Gamepad
                     }
                 case "#SCB#": //save
                     {
-                        if (tks.Length != 2)
+                        if (tks.Length != 2 || _keyConfig == null)
                         {
                             return;
                         }

@@ -427,7 +427,7 @@ namespace Solrofen.Gamepad
         /// Rebuilds the defaults first, then overlays each stored field that names a mapped
         /// control. Description fields such as B_X1 and private fields are skipped. A value that
         /// does not parse, or is not in GK, is dropped by the empty catch, and that control keeps
-        /// its default.
+        /// its default, description included.
         /// </summary>
         private void Load()
         {
@@ -444,11 +444,11 @@ namespace Solrofen.Gamepad
                     try
                     {
                         _keys[key] = GamepadKeyboardKey.Clone(GK[int.Parse(en.Get(key))]);
+                        _keys[key].Desc = en.Get(key + "1");
                     }
                     catch
                     {
                     }
-                    _keys[key].Desc = en.Get(key + "1");
                 }
             }
         }

@@ -135,8 +135,8 @@ namespace Solrofen.Gamepad.languages
         public GAMEPAD_CLOSE_FORSETTING_MSG() { }
         public static Dictionary<MultiLang, string> Text = new Dictionary<MultiLang, string>() {
                 { MultiLang.ENG, "The Session Was Closed. \r\nPlease Make Keys Setting On PC." },
-                { MultiLang.JPN, "キーボードを押してキーを変更する。 \r\n\r\n    いま \"$CURRENT_KEY$\"  → \"?\"" },
-                { MultiLang.CHN, "点击键盘变更手柄键。\r\n\r\n    现在 \"$CURRENT_KEY$\"  → \"?\"" }
+                { MultiLang.JPN, "セッションを閉じました。 \r\nパソコンでキーを設定してください。" },
+                { MultiLang.CHN, "会话已关闭。\r\n请在电脑上设定按键。" }
             };
     }
 
@@ -163,8 +163,8 @@ namespace Solrofen.Gamepad.languages
         public GAMEPAD_KEYSETTING_FAILED() { }
         public static Dictionary<MultiLang, string> Text = new Dictionary<MultiLang, string>() { 
                 { MultiLang.ENG, "Key Setting Was Failed." },
-                { MultiLang.JPN, "キーボードを押してキーを変更する。 \r\n\r\n    いま \"$CURRENT_KEY$\"  → \"?\"" },
-                { MultiLang.CHN, "点击键盘变更手柄键。\r\n\r\n    现在 \"$CURRENT_KEY$\"  → \"?\"" }
+                { MultiLang.JPN, "キー設定に失敗しました。" },
+                { MultiLang.CHN, "手柄键设定失败。" }
             };
     }
 
