@@ -136,7 +136,8 @@ namespace Solrofen.Utils
         private static Dictionary<string, string> _browsers = new Dictionary<string, string>();
 
         /// <summary>
-        /// This holds the process started for the home page, so CloseHomepage can kill it later.
+        /// This holds the process started for the home page, so CloseHomepage can kill it later;
+        /// the process object of any other page is disposed once started.
         /// </summary>
         private static System.Diagnostics.Process _homepage = null;
 
@@ -161,10 +162,9 @@ namespace Solrofen.Utils
         /// </summary>
         public static void Refesh()
         {
-            if (IsChromeAvailable())
+            if (IsChromeAvailable() && GetChromePath() != String.Empty)
             {
                 Name = Brand.Chrome;
-                GetChromePath();
             }else if (IsEdgeAvailable())
             {
                 Name = Brand.Edge;
@@ -189,8 +189,10 @@ namespace Solrofen.Utils
         {
             string text = Host.ReadRegistry(REG_CHROME_COMMAND, "");
             // This keeps the command text up to and including "chrome.exe" and drops the quotes.
-            // For example, "X\chrome.exe" --single-argument %1 becomes X\chrome.exe.
-            CHROME = text.Substring(0, text.IndexOf(REG_CHROME) + REG_CHROME.Length).Replace("\"", "");
+            // For example, "X\chrome.exe" --single-argument %1 becomes X\chrome.exe. A command
+            // without "chrome.exe", or none, gives String.Empty.
+            int end = text.IndexOf(REG_CHROME);
+            CHROME = end < 0 ? String.Empty : text.Substring(0, end + REG_CHROME.Length).Replace("\"", "");
             return CHROME;
         }
         private static void OpenNewChrome(String url, bool ishomeqr = false, bool exurl = false)
@@ -220,6 +222,10 @@ namespace Solrofen.Utils
                 if (ishomeqr)
                 {
                     Browsers._homepage = process;
+                }
+                else
+                {
+                    process.Dispose();
                 }
             }
             catch 
@@ -265,6 +271,10 @@ namespace Solrofen.Utils
                 if (ishomeqr)
                 {
                     Browsers._homepage = process;
+                }
+                else
+                {
+                    process.Dispose();
                 }
             }
             catch(System.Exception )
@@ -313,7 +323,14 @@ namespace Solrofen.Utils
                 }
                 process.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Maximized;
                 process.Start();
-                Browsers._homepage = process;
+                if (ishomeqr)
+                {
+                    Browsers._homepage = process;
+                }
+                else
+                {
+                    process.Dispose();
+                }
             }
             catch (System.Exception )
             {

@@ -166,7 +166,7 @@ namespace Solrofen.Utils
             }
             else
             {
-                string[] _head = header.Split(SplitLetter.COLON, StringSplitOptions.RemoveEmptyEntries);
+                string[] _head = header.Split(SplitLetter.COLON, 2, StringSplitOptions.RemoveEmptyEntries);
                 if (_head.Length == 2)
                 {
                     k = _head[0];
@@ -459,7 +459,7 @@ namespace Solrofen.Utils
                 {
                     return;
                 }
-                else if (this.Player >= PlayerType.Player1)
+                else if (this.Player >= PlayerType.Player1 && this.Player < PlayerType.AllMonitors)
                 {
                     SendString(message);
                 }
@@ -503,7 +503,7 @@ namespace Solrofen.Utils
                 int _read_size = _socket.EndReceive(ar);
                 if (_read_size > 0)
                 {
-                    if (_read_size < StateObject.BUFFER_SIZE)
+                    if (_read_size <= StateObject.BUFFER_SIZE)
                     {
                         string v = Codes.DecodeMessage(_state.buffer, _read_size);
                         var _msg = v.Split(WebsocketKeys.KEY_SPLIT, StringSplitOptions.RemoveEmptyEntries);
@@ -685,6 +685,11 @@ namespace Solrofen.Utils
                 Player = PlayerType.Monitor0;
                 return;
             }
+            if (player == "M1")
+            {
+                Player = PlayerType.Monitor1;
+                return;
+            }
         }
 
         public string PlayerString
@@ -755,9 +760,9 @@ namespace Solrofen.Utils
             {
                 m = _winmenu.GetMenuItem(fun, name);
             }
-            if (m == null && _appmenu != null)
+            if (m == null && _setmenu != null)
             {
-                m = _appmenu.GetMenuItem(fun, name);
+                m = _setmenu.GetMenuItem(fun, name);
             }
             if (m == null && _fullmenu != null)
             {

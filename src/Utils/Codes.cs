@@ -65,7 +65,7 @@ namespace Solrofen.Utils
                 frame[3] = (byte)0x00;
                 frame[4] = (byte)0x00;
                 frame[5] = (byte)0x00;
-                frame[6] = (byte)0x00;
+                frame[6] = (byte)((payload.Length >> 24) & 0xFF);
                 if (payload.Length > 0xFFFF)
                 {
                     frame[7] = (byte)((payload.Length >> 16) & 0xFF);

@@ -143,8 +143,7 @@ namespace Solrofen.Utils
         /// <summary>
         /// Splits the message on WebsocketKeys.KEY_SPLIT, dropping empty parts, and treats the
         /// first part as the event code. It returns true when the event is consumed (#SQR#, #SCF#),
-        /// and false for #SCB# and unknown codes. #SCB# reads a second part, so that message must
-        /// carry one.
+        /// and false for #SCB# and unknown codes. #SCB# without a second part does nothing.
         /// </summary>
         public virtual bool OnRequestEvent(ClientPoint client, string message)
         {
@@ -157,7 +156,7 @@ namespace Solrofen.Utils
                     // The payload must begin with this handler's _onlineconfig text; that prefix
                     // is stripped before the rest goes to OnlineSetting, and on success a message
                     // with only a Close button goes back to the sender.
-                    if (spl[1].StartsWith(this._onlineconfig.ToString()))
+                    if (spl.Length > 1 && spl[1].StartsWith(this._onlineconfig.ToString()))
                     {
                         if (OnlineSetting(spl[1].Replace(this._onlineconfig.ToString(), "")))
                         {
@@ -476,8 +475,8 @@ namespace Solrofen.Utils
         /// <summary>
         /// Sends only to clients that are non-null, WSReady and Open, leaving any filtering by
         /// types to each client's Send. Meeting any other client sets dirty, which runs CleanUp
-        /// afterward. An exception from one Send is swallowed but ends the loop, so the clients
-        /// after it miss this message.
+        /// afterward. An exception from one Send is swallowed and the loop goes on to the next
+        /// client.
         /// </summary>
         public void Boardcast(string data, ClientPoint.PlayerType types)
         {
@@ -489,7 +488,7 @@ namespace Solrofen.Utils
                 {
                     if (Clients[key] != null && Clients[key].WSReady && Clients[key].Status == ConnectStatus.Open)
                     {
-                        Clients[key].Send(data, types);
+                        try { Clients[key].Send(data, types); } catch { }
                     }
                     else
                     {
@@ -520,7 +519,7 @@ namespace Solrofen.Utils
                 {
                     if (Clients[key] != null && Clients[key].WSReady && Clients[key].Status == ConnectStatus.Open)
                     {
-                        Clients[key].Send(data, types);
+                        try { Clients[key].Send(data, types); } catch { }
                     }
                     else
                     {
@@ -548,7 +547,7 @@ namespace Solrofen.Utils
                 {
                     if (Clients[key] != null && Clients[key].WSReady && Clients[key].Status == ConnectStatus.Open)
                     {
-                        Clients[key].Send(img, types);
+                        try { Clients[key].Send(img, types); } catch { }
                     }
                     else
                     {

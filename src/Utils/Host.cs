@@ -63,16 +63,16 @@ namespace Solrofen.Utils
         {
             try
             {
-                Process p = new Process();
+                using (Process p = new Process())
+                {
+                    p.StartInfo.FileName = cmd;
+                    p.StartInfo.WindowStyle = ProcessWindowStyle.Maximized;
+                    p.StartInfo.UseShellExecute = true;
 
-                p.StartInfo.FileName = cmd;
-                p.StartInfo.WindowStyle = ProcessWindowStyle.Maximized;
-                p.StartInfo.UseShellExecute = true;
+                    p.Start();
 
-                p.Start();
-
-                ShowWindow(p.MainWindowHandle, SW_SHOWMAXIMIZED);
-
+                    ShowWindow(p.MainWindowHandle, SW_SHOWMAXIMIZED);
+                }
             }
             catch { }
 
@@ -82,47 +82,48 @@ namespace Solrofen.Utils
         /// Shell execution is off because output redirection requires it. When waiting, stderr is
         /// read asynchronously while stdout is read to the end, so neither pipe can fill and stall
         /// the child. A nonzero exit code returns the stderr text and zero returns stdout. Without
-        /// waiting it reports 0 and "" at once; a launch failure gives the exception message and
-        /// -1.
+        /// waiting nothing is redirected, since nothing would read the pipes, and it reports 0 and
+        /// "" at once; a launch failure gives the exception message and -1.
         /// </summary>
         public static void RunCMD(string cmd, string param, bool wait, bool hidden, ref string message, ref int rcode)
         {
             try
             {
-                Process p = new Process();
-
-                p.StartInfo.FileName = cmd;
-                p.StartInfo.Arguments = param;
-                p.StartInfo.UseShellExecute = false;
-                p.StartInfo.RedirectStandardOutput = true;
-                p.StartInfo.RedirectStandardError = true;
-                if (hidden){
-                    p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                }
-                else
+                using (Process p = new Process())
                 {
-                    p.StartInfo.WindowStyle = ProcessWindowStyle.Maximized;
-                }
-                p.Start();
-                if (wait)
-                {
-                    var error = p.StandardError.ReadToEndAsync();
-                    var output = p.StandardOutput.ReadToEnd();
-                    p.WaitForExit();
-                    rcode = p.ExitCode;
-                    if (rcode != 0)
-                    {
-                        message = error.Result;
+                    p.StartInfo.FileName = cmd;
+                    p.StartInfo.Arguments = param;
+                    p.StartInfo.UseShellExecute = false;
+                    p.StartInfo.RedirectStandardOutput = wait;
+                    p.StartInfo.RedirectStandardError = wait;
+                    if (hidden){
+                        p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                     }
                     else
                     {
-                        message = output;
+                        p.StartInfo.WindowStyle = ProcessWindowStyle.Maximized;
                     }
-                }
-                else
-                {
-                    rcode = 0;
-                    message = "";
+                    p.Start();
+                    if (wait)
+                    {
+                        var error = p.StandardError.ReadToEndAsync();
+                        var output = p.StandardOutput.ReadToEnd();
+                        p.WaitForExit();
+                        rcode = p.ExitCode;
+                        if (rcode != 0)
+                        {
+                            message = error.Result;
+                        }
+                        else
+                        {
+                            message = output;
+                        }
+                    }
+                    else
+                    {
+                        rcode = 0;
+                        message = "";
+                    }
                 }
             }
             catch (Exception ex)
@@ -180,7 +181,10 @@ namespace Solrofen.Utils
         {
             if (File.Exists(path))
             {
-                return System.Drawing.Icon.ExtractAssociatedIcon(path).ToBitmap();
+                using (Icon icon = System.Drawing.Icon.ExtractAssociatedIcon(path))
+                {
+                    return icon.ToBitmap();
+                }
             }
 
             return null;

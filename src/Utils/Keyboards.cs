@@ -108,9 +108,11 @@ namespace Solrofen.Utils
 				uint wFlags,   // 0固定
 				IntPtr dwhkl);  // キーボードレイアウトのハンドル
 		/// <summary>
-		/// Flag values for KeyboardInput.Flags: KEYUP marks a release, and SCANCODE makes Windows
-		/// take the key from ScanCode and ignore VirtualKey.
+		/// Flag values for KeyboardInput.Flags: EXTENDEDKEY puts the 0xE0 prefix before ScanCode,
+		/// KEYUP marks a release, and SCANCODE makes Windows take the key from ScanCode and ignore
+		/// VirtualKey.
 		/// </summary>
+		public const int KEYEVENTF_EXTENDEDKEY = 0x0001;
 		public const int KEYEVENTF_KEYUP = 0x0002;
 		public const int KEYEVENTF_SCANCODE = 0x0008;
 		/// <summary>
@@ -251,7 +253,10 @@ namespace Solrofen.Utils
 			{
 				// All other keys leave VirtualKey at 0 and are sent by scan code: down uses Flags
 				// 0x0008 and up uses 0x0008 | 0x0002 = 0x000A. The active layout then decides
-				// which character results.
+				// which character results. Page Up/Down, End, Home, the arrows, Insert, Delete and
+				// the keypad's Divide share their scan code with a keypad or main key, so they
+				// also carry EXTENDEDKEY.
+				int ext = (vkey >= Keys.PageUp && vkey <= Keys.Down) || vkey == Keys.Insert || vkey == Keys.Delete || vkey == Keys.Divide ? KEYEVENTF_EXTENDEDKEY : 0;
 				pk.KeyDown = new Keyboards.Input[1] { new Input() };
 				pk.KeyUp = new Keyboards.Input[1] { new Input() };
 				pk.KeyPress = new Keyboards.Input[2] { new Input(), new Input() };
@@ -260,23 +265,23 @@ namespace Solrofen.Utils
 				sc = Keyboards.MapVirtualKey((int)vkey, MAPVK_VK_TO_VSC);
 				pk.KeyDown[0].Type = 1;
 				pk.KeyDown[0].ui.Keyboard.ScanCode = (short)(sc & 0xFF);
-				pk.KeyDown[0].ui.Keyboard.Flags = KEYEVENTF_SCANCODE;
+				pk.KeyDown[0].ui.Keyboard.Flags = KEYEVENTF_SCANCODE | ext;
 				pk.KeyDown[0].ui.Keyboard.Time = 0;
 				pk.KeyDown[0].ui.Keyboard.ExtraInfo = IntPtr.Zero;
 				pk.KeyUp[0].Type = 1;
 				pk.KeyUp[0].ui.Keyboard.ScanCode = (short)(sc & 0xFF);
-				pk.KeyUp[0].ui.Keyboard.Flags = KEYEVENTF_SCANCODE | KEYEVENTF_KEYUP;
+				pk.KeyUp[0].ui.Keyboard.Flags = KEYEVENTF_SCANCODE | KEYEVENTF_KEYUP | ext;
 				pk.KeyUp[0].ui.Keyboard.Time = 0;
 				pk.KeyUp[0].ui.Keyboard.ExtraInfo = IntPtr.Zero;
 
 				pk.KeyPress[0].Type = 1;
 				pk.KeyPress[0].ui.Keyboard.ScanCode = (short)(sc & 0xFF);
-				pk.KeyPress[0].ui.Keyboard.Flags = KEYEVENTF_SCANCODE;
+				pk.KeyPress[0].ui.Keyboard.Flags = KEYEVENTF_SCANCODE | ext;
 				pk.KeyPress[0].ui.Keyboard.Time = 0;
 				pk.KeyPress[0].ui.Keyboard.ExtraInfo = IntPtr.Zero;
 				pk.KeyPress[1].Type = 1;
 				pk.KeyPress[1].ui.Keyboard.ScanCode = (short)(sc & 0xFF);
-				pk.KeyPress[1].ui.Keyboard.Flags = KEYEVENTF_SCANCODE | KEYEVENTF_KEYUP;
+				pk.KeyPress[1].ui.Keyboard.Flags = KEYEVENTF_SCANCODE | KEYEVENTF_KEYUP | ext;
 				pk.KeyPress[1].ui.Keyboard.Time = 0;
 				pk.KeyPress[1].ui.Keyboard.ExtraInfo = IntPtr.Zero;
 			}

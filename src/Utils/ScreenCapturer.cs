@@ -175,7 +175,8 @@ namespace Solrofen.Utils
         private static void ImageSave(string filename, System.Drawing.Imaging.ImageFormat format, System.Drawing.Image image)
         {
             // A null format means PNG. A name without a dot gets the lowercased format name as its
-            // extension, so "shot" becomes "shot.png".
+            // extension, so "shot" becomes "shot.png", and a name without a folder goes in
+            // Config.Local.
             format = format ?? System.Drawing.Imaging.ImageFormat.Png;
             if (!filename.Contains("."))
             {
@@ -183,9 +184,9 @@ namespace Solrofen.Utils
             }
             if (!filename.Contains("\\"))
             {
-                filename = Path.Combine("%NOW%", DateTime.Now.ToString("yyyy-MM-dd@hh.mm.ss"));
-                image.Save(filename, format);
+                filename = Path.Combine(Config.Local, filename);
             }
+            image.Save(filename, format);
         }
 
         /// <summary>
@@ -196,7 +197,7 @@ namespace Solrofen.Utils
             using (var stream = new MemoryStream())
             {
                 bp.Save(stream, ImageFormat.Jpeg);
-                return stream.GetBuffer();
+                return stream.ToArray();
             }
         }
 

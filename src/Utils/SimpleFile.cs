@@ -1,6 +1,6 @@
 /*
  * Wraps UTF-8 file writes and reads and turns any exception into a false return instead of a
- * throw. The writers first call TouchParentDirectory with the target's parent folder.
+ * throw. The writers first call TouchParentDirectory with the target's own path.
  */
 using System.IO;
 using System.Text;
@@ -13,9 +13,9 @@ namespace Solrofen.Utils
         {
             try
             {
-                // Directory.GetParent returns null for a root path; the exception that follows
-                // also ends in the false branch.
-                TouchParentDirectory(Directory.GetParent(path).FullName);
+                // A root path names a folder, so nothing is created and the exception from the
+                // write ends in the false branch.
+                TouchParentDirectory(path);
                 File.WriteAllText(path, data, Encoding.UTF8);
                 return true;
             }
@@ -29,7 +29,7 @@ namespace Solrofen.Utils
         {
             try
             {
-                TouchParentDirectory(Directory.GetParent(path).FullName);
+                TouchParentDirectory(path);
                 File.AppendAllText(path, data, Encoding.UTF8);
                 return true;
             }

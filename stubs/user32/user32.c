@@ -3,8 +3,9 @@
  * Built into libuser32.so and found through LD_LIBRARY_PATH, it answers only the calls the program
  * makes: MapVirtualKey gives the set-1 scan code of a US keyboard for each key the program maps,
  * ToUnicodeEx the character that key types, GetKeyboardState an all-up keyboard, and SendInput
- * writes one line per keyboard record ("down scan 0x2C", "up vk 0x5B") to the file named by
- * USER32_INPUT_LOG, or to standard error, instead of pressing the key.
+ * writes one line per keyboard record ("down scan 0x2C", "up vk 0x5B", an extended key's scan
+ * code with its 0xE0 prefix: "down scan 0xE048") to the file named by USER32_INPUT_LOG, or to
+ * standard error, instead of pressing the key.
  */
 #include <stdint.h>
 #include <stdio.h>
@@ -14,6 +15,7 @@
 #define EXPORT __attribute__((visibility("default")))
 
 #define VK_SHIFT 0x10
+#define KEYEVENTF_EXTENDEDKEY 0x0001
 #define KEYEVENTF_KEYUP 0x0002
 #define KEYEVENTF_SCANCODE 0x0008
 #define INPUT_KEYBOARD 1
@@ -129,7 +131,8 @@ EXPORT unsigned SendInput(unsigned count, const INPUT *inputs, int size)
         if (in->type != INPUT_KEYBOARD) continue;
         const KEYBDINPUT *k = &in->u.ki;
         if (k->dwFlags & KEYEVENTF_SCANCODE)
-            fprintf(out, "%s scan 0x%02X\n", (k->dwFlags & KEYEVENTF_KEYUP) ? "up" : "down", k->wScan);
+            fprintf(out, "%s scan 0x%02X\n", (k->dwFlags & KEYEVENTF_KEYUP) ? "up" : "down",
+                    (k->dwFlags & KEYEVENTF_EXTENDEDKEY) ? 0xE000u | k->wScan : k->wScan);
         else
             fprintf(out, "%s vk 0x%02X\n", (k->dwFlags & KEYEVENTF_KEYUP) ? "up" : "down", k->wVk);
     }

@@ -61,11 +61,29 @@ namespace Solrofen.Gamepad.Tests
                 {
                     Assert.Contains(key, map);
                 }
+                // A message that fills the server's 512-byte read whole is still read.
+                phone.Send("#SCF#:::" + new string('x', 496));
+                Assert.Contains("B_X#:#Z#", phone.ReceiveUntil("#SCF#"));
                 File.WriteAllText(ServerFixture.InputLog, "");
                 phone.Send("gd:B_X");
                 WaitForInput("down scan 0x2C\n");
                 phone.Send("gu:B_X");
                 WaitForInput("down scan 0x2C\nup scan 0x2C\n");
+            }
+            // Up shares its scan code with the keypad's 8, so it goes out as an extended key.
+            string file = GamepadConfig.Local + "_GAMEPAD1.json";
+            try
+            {
+                File.WriteAllText(file, "{\"Configs\":{\"B_X\":\"38\"}}");
+                using (var phone = _fx.Join("/g/mbws", "P1"))
+                {
+                    phone.Send("gd:B_X");
+                    WaitForInput("down scan 0xE048\n");
+                }
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
 
@@ -74,6 +92,12 @@ namespace Solrofen.Gamepad.Tests
         {
             using (var pc = _fx.Join("/g/pcws", "M0"))
             {
+                // The PC page has no key map, so key queries and saves are ignored, not fatal. The
+                // server reads one message per socket read, so each waits its turn.
+                pc.Send("#SCG#:::B_X");
+                Thread.Sleep(200);
+                pc.Send("#SCB#:::G:B_X,K:81,C:" + Guid.NewGuid());
+                Thread.Sleep(200);
                 pc.Send("#SQR#");
                 Assert.Equal("#SQR#:::g/gamepad?p=P1#0#;#<a href=\"../g/setting?p=P1\" target=\"_blank\">Gamepad 1 Key Setting</a>", pc.ReceiveUntil("#SQR#"));
             }

@@ -40,7 +40,9 @@ namespace Solrofen.Gamepad.Tests
         {
             byte[] payload = Encoding.UTF8.GetBytes(text);
             byte[] mask = { 0x5a, 0x13, 0xc7, 0x21 };
-            var frame = new List<byte> { 0x81, (byte)(0x80 | payload.Length) };
+            var frame = new List<byte> { 0x81 };
+            if (payload.Length < 126) frame.Add((byte)(0x80 | payload.Length));
+            else frame.AddRange(new byte[] { 0x80 | 126, (byte)(payload.Length >> 8), (byte)payload.Length });
             frame.AddRange(mask);
             for (int i = 0; i < payload.Length; i++) frame.Add((byte)(payload[i] ^ mask[i % 4]));
             _stream.Write(frame.ToArray(), 0, frame.Count);

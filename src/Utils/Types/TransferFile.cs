@@ -2,10 +2,10 @@
  * Writes minimal HTTP responses straight onto a client's TCP stream: a status line, one
  * Content-Type line, a blank line, then the body. No Content-Length is sent, so the body ends when
  * disposing the stream closes the connection. File-based writers map a request path into the app's
- * www folder through GetRealPath and IsInFolder; text writers can replace placeholders first, and
- * image writers re-encode to PNG. The status helpers send fixed 403, 404, 500 or empty 200
- * replies. Every writer swallows network errors, so a dropped client never surfaces as an
- * exception.
+ * www folder through GetRealPath and IsInFolder, and answer 404 when no file qualifies; text
+ * writers can replace placeholders first, and image writers re-encode to PNG. The status helpers
+ * send fixed 403, 404, 500 or empty 200 replies. Every writer swallows network errors, so a
+ * dropped client never surfaces as an exception.
  */
 using System;
 using System.Collections.Generic;
@@ -19,9 +19,15 @@ namespace Solrofen.Utils.Types
     {
         protected void TransferBinary(TcpClient client, string file, string contents)
         {
+            var real = GetRealPath(file);
+            // An unresolved path arrives here as an empty string and gets a 404 reply.
+            if (string.IsNullOrEmpty(real))
+            {
+                Error404(client, "Not Found");
+                return;
+            }
             try
             {
-                var real = GetRealPath(file);
                 // StreamWriter.WriteLine ends lines with CRLF on Windows, which HTTP headers need,
                 // and the default encoding is UTF-8 without a byte order mark.
                 using (NetworkStream networkStream = client.GetStream())
@@ -34,13 +40,11 @@ namespace Solrofen.Utils.Types
                     streamWriter.WriteLine("HTTP/1.1 200 OK");
                     streamWriter.WriteLine(contents);
                     streamWriter.WriteLine();
-                    // An unresolved path arrives here as an empty string. File.Open then throws
-                    // after the 200 header has gone out, and the catch leaves the reply with an
-                    // empty body.
-                    var fs = File.Open(real, FileMode.Open, FileAccess.Read, FileShare.Read);
-                    fs.CopyTo(networkStream);
-                    networkStream.Flush();
-                    fs.Dispose();
+                    using (var fs = File.Open(real, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    {
+                        fs.CopyTo(networkStream);
+                        networkStream.Flush();
+                    }
                 }
             }
             catch { }
@@ -48,9 +52,14 @@ namespace Solrofen.Utils.Types
 
         protected void TransferBinary(TcpClient client, string file, Dictionary<string, string> replace, string contents)
         {
-            // The read happens outside the try: a missing or unreadable file leaves data as "", so
-            // an empty 200 page is sent.
+            // The read happens outside the try: a missing file gets a 404 reply, and an unreadable
+            // one leaves data as "", so an empty 200 page is sent.
             var real = GetRealPath(file);
+            if (string.IsNullOrEmpty(real))
+            {
+                Error404(client, "Not Found");
+                return;
+            }
             var data = "";
             SimpleFile.ReadAllText(real, ref data);
             // Keys are applied one after another in dictionary order, each on the output of the
@@ -152,9 +161,10 @@ namespace Solrofen.Utils.Types
         protected void TransferImage(TcpClient client, string file, string contents)
         {
             var real = GetRealPath(file);
-            // A missing file returns without writing any response.
+            // A missing file gets a 404 reply.
             if (!File.Exists(real))
             {
+                Error404(client, "Not Found");
                 return;
             }
             try
@@ -165,14 +175,15 @@ namespace Solrofen.Utils.Types
                 {
                     // Decoding happens after the stream is opened but before any header, so an
                     // unreadable file ends in the catch with nothing written.
-                    Bitmap img = new Bitmap(real);
-                    var bmp = ImageToByte(img);
-                    streamWriter.WriteLine("HTTP/1.1 200 OK");
-                    streamWriter.WriteLine(contents);
-                    streamWriter.WriteLine();
-                    networkStream.Write(bmp, 0, bmp.Length);
-                    networkStream.Flush();
-                    img.Dispose();
+                    using (Bitmap img = new Bitmap(real))
+                    {
+                        var bmp = ImageToByte(img);
+                        streamWriter.WriteLine("HTTP/1.1 200 OK");
+                        streamWriter.WriteLine(contents);
+                        streamWriter.WriteLine();
+                        networkStream.Write(bmp, 0, bmp.Length);
+                        networkStream.Flush();
+                    }
                 }
             }
             catch { }
