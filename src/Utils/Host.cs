@@ -151,12 +151,15 @@ namespace Solrofen.Utils
 
         /// <summary>
         /// Compares each process's OriginalFilename from its version info with this process's own,
-        /// skipping its own Id; processes whose module cannot be read throw and are skipped.
+        /// skipping its own Id; processes whose module cannot be read throw and are skipped. Each
+        /// process looked at is disposed.
         /// </summary>
         public static bool IsOtherProcessRunning()
         {
-            string myfullname = Process.GetCurrentProcess().MainModule.FileVersionInfo.OriginalFilename;
-            int myid = Process.GetCurrentProcess().Id;
+            Process me = Process.GetCurrentProcess();
+            string myfullname = me.MainModule.FileVersionInfo.OriginalFilename;
+            int myid = me.Id;
+            me.Dispose();
 
             foreach (Process p in Process.GetProcesses())
             {
@@ -170,6 +173,10 @@ namespace Solrofen.Utils
                 catch
                 {
 
+                }
+                finally
+                {
+                    p.Dispose();
                 }
             }
 

@@ -85,7 +85,7 @@ namespace Solrofen.WebServer
 
         /// <summary>
         /// Blocks the calling thread for as long as the accept loop runs. Any exception, such as an
-        /// IP string that can't be parsed or a port already in use, is swallowed and Start just
+        /// IP string that can't be parsed or a port already in use, goes to the trace log and Start
         /// returns.
         /// </summary>
         public void Start(string server, int port )
@@ -127,7 +127,12 @@ namespace Solrofen.WebServer
                     tcpClientConnected.WaitOne();
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                // A port in use or an address that doesn't parse ends here, and the trace log
+                // tells why the server didn't start.
+                Log?.Error("Start Server Failed : " + ex.Message);
+            }
         }
 
         /// <summary>
