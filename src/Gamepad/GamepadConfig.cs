@@ -326,16 +326,16 @@ namespace Solrofen.Gamepad
         /// </summary>
         protected virtual void ResetDefaultGamepad1()
         {
-            _keys[BTN_X] = GK[90];
-            _keys[BTN_Y] = GK[88];
-            _keys[BTN_A] = GK[67];
-            _keys[BTN_B] = GK[86];
-            _keys[FUN_START] = GK[13];
-            _keys[FUN_SELECT] = GK[32];
-            _keys[BTN_LEFT] = GK[65];
-            _keys[BTN_RIGHT] = GK[68];
-            _keys[BTN_DOWN] = GK[83];
-            _keys[BTN_UP] = GK[87];
+            _keys[BTN_X] = GK[(int)FormKeys.Z];
+            _keys[BTN_Y] = GK[(int)FormKeys.X];
+            _keys[BTN_A] = GK[(int)FormKeys.C];
+            _keys[BTN_B] = GK[(int)FormKeys.V];
+            _keys[FUN_START] = GK[(int)FormKeys.Enter];
+            _keys[FUN_SELECT] = GK[(int)FormKeys.Space];
+            _keys[BTN_LEFT] = GK[(int)FormKeys.A];
+            _keys[BTN_RIGHT] = GK[(int)FormKeys.D];
+            _keys[BTN_DOWN] = GK[(int)FormKeys.S];
+            _keys[BTN_UP] = GK[(int)FormKeys.W];
         }
 
         protected virtual void ResetDefaultGamepad2()

@@ -89,7 +89,7 @@ namespace Solrofen.Gamepad
         /// </summary>
         public override int GetMaxPlayer()
         {
-            return 1;
+            return Defines.MAX_CLIENT;
         }
 
         /// <summary>

@@ -8,6 +8,7 @@
  */
 using System;
 using System.Collections.Generic;
+using Solrofen.Utils.languages;
 
 namespace Solrofen.Utils
 {
@@ -102,17 +103,17 @@ namespace Solrofen.Utils
         public static string GetAppStoreURL()
         {
             string appStore;
-            // Only the values 273 and 289 choose their own query strings. Any other
+            // Only Japanese and Chinese choose their own query strings. Any other
             // Config.Language value uses the hl=en-us&gl=EN query.
             switch (Config.Language)
             {
-                case 273:
+                case (int)MultiLang.JPN:
                 {
                     appStore = Actions.STORE.Replace("$LANGUAGE_URL$", "hl=ja-jp&gl=JP");
                     break;
                 }
 
-                case 289:
+                case (int)MultiLang.CHN:
                 {
                     appStore = Actions.STORE.Replace("$LANGUAGE_URL$", "hl=zh-cn&gl=CN");
                     break;

@@ -321,7 +321,7 @@ namespace Solrofen.Utils
 
 
         // ================ Language ==================
-        public const int DEFAULT_LANGUAGE = 257;
+        public const int DEFAULT_LANGUAGE = (int)MultiLang.ENG;
         private const string LANGUAGE = "LANGUAGE";
         public static int Language
         {

@@ -222,7 +222,7 @@ namespace Solrofen.Utils
 				pk.KeyDown = new Keyboards.Input[1] { new Input() };
 				pk.KeyUp = new Keyboards.Input[1] { new Input() };
 				pk.KeyPress = new Keyboards.Input[2] { new Input(), new Input() };
-				sc = Keyboards.MapVirtualKey((int)vkey, 0);
+				sc = Keyboards.MapVirtualKey((int)vkey, MAPVK_VK_TO_VSC);
 				pk.KeyDown[0].Type = 1;
 				pk.KeyDown[0].ui.Keyboard.VirtualKey = (short)vkey;
 				pk.KeyDown[0].ui.Keyboard.ScanCode = (short)(sc & 0xFF);

@@ -16,6 +16,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using Solrofen.Utils;
 using Solrofen.Utils.Types;
+using Solrofen.Utils.languages;
 using Solrofen.Gamepad;
 using Solrofen.License;
 using Solrofen.Properties;
@@ -383,14 +384,14 @@ namespace Solrofen.WebServer
                 replace.Add("$PLUSHTML_MOBILE$", Online.plus.Get("plushtml_mobile"));
                 replace.Add("$PLUSHTML_PC$", Online.plus.Get("plushtml_pc"));
                 replace.Add("$PLUSINFO$", Online.plus.Get("plusinfo"));
-                // Config.Language 273 gives "hl=ja-jp&gl=JP", 289 gives "hl=zh-cn&gl=CN", and any
-                // other value gives the en-us string.
+                // Japanese gives "hl=ja-jp&gl=JP", Chinese gives "hl=zh-cn&gl=CN", and any other
+                // Config.Language value gives the en-us string.
                 switch(Config.Language)
                 {
-                    case 273://日本語
+                    case (int)MultiLang.JPN://日本語
                         replace.Add("$LANGUAGE_URL$", "hl=ja-jp&gl=JP");
                         break;
-                    case 289://简体
+                    case (int)MultiLang.CHN://简体
                         replace.Add("$LANGUAGE_URL$", "hl=zh-cn&gl=CN");
                         break;
                     default:

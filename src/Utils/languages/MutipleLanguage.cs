@@ -103,7 +103,7 @@ namespace Solrofen.Utils.languages
             // language label, so only one choice is listed.
             return new Dictionary<string, int>()
             {
-                { TIT_LANGUAGE.Text[MultiLang.ENG], 257 }
+                { TIT_LANGUAGE.Text[MultiLang.ENG], (int)MultiLang.ENG }
             };
         }
     }
