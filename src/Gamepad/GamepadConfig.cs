@@ -413,7 +413,7 @@ namespace Solrofen.Gamepad
                 var gk = _keys[k];
                 if (gk != null)
                 {
-                    en.Set(k, ((int)gk.Key).ToString() ?? "");
+                    en.Set(k, ((int)gk.Key).ToString());
                     if(!string.IsNullOrEmpty(gk.Desc))
                     {
                         en.Set(k+"1", gk.Desc);

@@ -32,7 +32,7 @@ namespace Solrofen.Gamepad
 
         public GamepadHandler()
         {
-            GamepadLanguage GamepadLanguages = new GamepadLanguage();
+            new GamepadLanguage();
             Utils.Keyboards.Refresh();
         }
 
@@ -80,8 +80,7 @@ namespace Solrofen.Gamepad
         public override bool OnRequestEvent(ClientPoint client, string message)
         {
             var keys = message.Split(WebsocketKeys.KEY_SPLIT, StringSplitOptions.RemoveEmptyEntries)[0];
-            bool reslt = base.OnRequestEvent(client, message);
-            return reslt;
+            return base.OnRequestEvent(client, message);
         }
 
         /// <summary>

@@ -21,16 +21,14 @@ namespace Solrofen.Utils
                 offset = 10;
             }
 
-            var decoded = bytes.Skip(offset).Take(4);
+            var mask = bytes.Skip(offset).Take(4);
             int ss = offset + 4;
             byte[] tb = new byte[len - ss];
             for (int i = ss, j = 0; i < len; i++, j++)
             {
-                tb[j] = (byte)(bytes[i] ^ decoded.ElementAt(j % 4));
+                tb[j] = (byte)(bytes[i] ^ mask.ElementAt(j % 4));
             }
-            string v = Encoding.UTF8.GetString(tb, 0, tb.Length);
-
-            return v;
+            return Encoding.UTF8.GetString(tb, 0, tb.Length);
         }
 
         public static byte[] MakeBigObjectToByte(byte[] payload, bool masked = false)
@@ -39,39 +37,39 @@ namespace Solrofen.Utils
             if (payload.Length >= 0 && payload.Length <= 125)
             {
                 frame = new byte[2];
-                frame[0] = (byte)0x82;
+                frame[0] = 0x82;
                 frame[1] = (byte)(payload.Length & 0x7F);
             }
             else if (payload.Length >= 126 && payload.Length <= 0xFFFF)
             {
                 frame = new byte[4];
-                frame[0] = (byte)0x82;
-                frame[1] = (byte)126;
+                frame[0] = 0x82;
+                frame[1] = 126;
                 if (payload.Length > 0xFF)
                 {
                     frame[2] = (byte)((payload.Length >> 8) & 0xFF);
                 }
                 else {
-                    frame[2] = (byte)(0x00);
+                    frame[2] = 0x00;
                 }
                 frame[3] = (byte)(payload.Length & 0xFF);
             }
             else
             {
                 frame = new byte[10];
-                frame[0] = (byte)0x82;
-                frame[1] = (byte)127;
-                frame[2] = (byte)0x00;
-                frame[3] = (byte)0x00;
-                frame[4] = (byte)0x00;
-                frame[5] = (byte)0x00;
+                frame[0] = 0x82;
+                frame[1] = 127;
+                frame[2] = 0x00;
+                frame[3] = 0x00;
+                frame[4] = 0x00;
+                frame[5] = 0x00;
                 frame[6] = (byte)((payload.Length >> 24) & 0xFF);
                 if (payload.Length > 0xFFFF)
                 {
                     frame[7] = (byte)((payload.Length >> 16) & 0xFF);
                 }
                 else { 
-                    frame[7] = (byte)(0x00);
+                    frame[7] = 0x00;
                 }
                 frame[8] = (byte)((payload.Length >> 8) & 0xFF);
                 frame[9] = (byte)(payload.Length & 0xFF);

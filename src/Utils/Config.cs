@@ -607,8 +607,7 @@ namespace Solrofen.Utils
         /// </summary>
         public string ToJSONString()
         {
-            Entity that = this;
-            var serializer = new System.Runtime.Serialization
+            var settings = new System.Runtime.Serialization
                 .Json.DataContractJsonSerializerSettings()
             {
                 UseSimpleDictionaryFormat = true,
@@ -616,8 +615,8 @@ namespace Solrofen.Utils
             using (var ms = new MemoryStream())
             {
                 new System.Runtime.Serialization.Json
-                    .DataContractJsonSerializer(that.GetType(), serializer)
-                .WriteObject(ms, that);
+                    .DataContractJsonSerializer(this.GetType(), settings)
+                .WriteObject(ms, this);
 
                 return Encoding.UTF8.GetString(ms.ToArray());
             }
@@ -719,13 +718,13 @@ namespace Solrofen.Utils
             SimpleFile.ReadAllText(path, ref s);
             using (MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(s)))
             {
-                var serializer = new System.Runtime.Serialization
+                var settings = new System.Runtime.Serialization
                     .Json.DataContractJsonSerializerSettings()
                 {
                     UseSimpleDictionaryFormat = true,
                 };
                 xd = (Entity)new System.Runtime.Serialization
-                    .Json.DataContractJsonSerializer(type, serializer)
+                    .Json.DataContractJsonSerializer(type, settings)
                     .ReadObject(ms);
             }
 

@@ -138,8 +138,7 @@ namespace Solrofen.Utils
 			}
 
 			// Keys 列挙型で得たキーを ToUnicodeEx に渡せる値へ変更します。
-			Keys vkey = key;
-			uint scanCode = MapVirtualKey((uint)vkey, MAPVK_VK_TO_VSC);
+			uint scanCode = MapVirtualKey((uint)key, MAPVK_VK_TO_VSC);
 			// アクティブ ウィンドウのキーボード レイアウトを取得します。
 
 			IntPtr kbLayout = GetKeyboardLayout(0);
@@ -147,7 +146,7 @@ namespace Solrofen.Utils
 			// バッファスペースを用意します。スペース不足は失敗するようです。
 			StringBuilder sbString = new StringBuilder();
 			// ついに変換、変換、変換！
-			ToUnicodeEx((uint)vkey, scanCode, keyStates, sbString, 5, 0, kbLayout);
+			ToUnicodeEx((uint)key, scanCode, keyStates, sbString, 5, 0, kbLayout);
 			// 出来上がり！
 			return sbString.ToString();
 		}

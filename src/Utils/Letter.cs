@@ -51,8 +51,7 @@ namespace Solrofen.Utils
                 {
                     r.GetBytes(buffer);
                     var index = (int)(BitConverter.ToUInt32(buffer, 0) % (uint)s.Length);
-                    var c = s[index];
-                    sb.Append(c);
+                    sb.Append(s[index]);
                 }
             }
             return sb.ToString();

@@ -271,8 +271,7 @@ namespace Solrofen.WebServer
                             Type resType = HttpResource.GetObjectType(rName);
                             if (resType != null)
                             {
-                                object res = null;
-                                res = Resources.ResourceManager.GetObject(rName);
+                                object res = Resources.ResourceManager.GetObject(rName);
                                 if (res != null) HttpResource.TransferFile(client, res, resType);
                                 else Err404(client, rName);
                             }
@@ -311,8 +310,7 @@ namespace Solrofen.WebServer
                     Type type = HttpResource.GetObjectType(resourceName);
                     if (type != null)
                     {
-                        object res = null;
-                        res = Resources.ResourceManager.GetObject(resourceName);
+                        object res = Resources.ResourceManager.GetObject(resourceName);
                         if (res != null) HttpResource.TransferFile(client, res, type);
                         else Err404(client, resourceName);
                     }
