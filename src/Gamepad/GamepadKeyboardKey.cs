@@ -14,11 +14,11 @@ namespace Solrofen.Gamepad
         public string Desc { get; set; }
         public string Game { get; set; }
 
-        public GamepadKeyboardKey(string name1, string name2, Keys k)
+        public GamepadKeyboardKey(string name, string display, Keys key)
         {
-            this.Name = name1;
-            this.Display = name2;
-            this.Key = k;
+            this.Name = name;
+            this.Display = display;
+            this.Key = key;
         }
 
         public static GamepadKeyboardKey Clone(GamepadKeyboardKey gk)

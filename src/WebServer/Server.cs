@@ -50,7 +50,7 @@ namespace Solrofen.WebServer
         private ConnectStatus _status = ConnectStatus.Closed;
         public ConnectStatus Status { get { return _status; } }
 
-        private static TcpListener                  _server = null;
+        private static TcpListener                  _listener = null;
         /// <summary>
         /// Guards the status change and the listener shutdown in Stop.
         /// </summary>
@@ -89,7 +89,7 @@ namespace Solrofen.WebServer
         /// IP string that can't be parsed or a port already in use, goes to the trace log and Start
         /// returns.
         /// </summary>
-        public void Start(string server, int port )
+        public void Start(string ip, int port )
         {
             // Closes any listener from an earlier run before a new one binds, and makes again the
             // log and handler that Stop released. Stop does nothing if the status is already
@@ -111,9 +111,9 @@ namespace Solrofen.WebServer
             _port = port;
             try
             {
-                _server = new TcpListener(System.Net.IPAddress.Parse(server), port);
+                _listener = new TcpListener(System.Net.IPAddress.Parse(ip), port);
                 // The pending-connection backlog is 20.
-                _server.Start(20);
+                _listener.Start(20);
                 _status = ConnectStatus.Open;
                 _lifecode = Guid.NewGuid();
                 OpenHomePage();
@@ -121,10 +121,10 @@ namespace Solrofen.WebServer
                 {
                     // The status and listener are checked only here, between accepts, while
                     // WaitOne below blocks until the callback sets the event.
-                    if (_status != ConnectStatus.Open || _server == null) break;
+                    if (_status != ConnectStatus.Open || _listener == null) break;
                     tcpClientConnected.Reset();
                     Log.Debug("waiting for a new connection");
-                    _server.BeginAcceptTcpClient(DoAcceptTcpClientCallback, _server);
+                    _listener.BeginAcceptTcpClient(DoAcceptTcpClientCallback, _listener);
                     tcpClientConnected.WaitOne();
                 }
             }
@@ -192,11 +192,11 @@ namespace Solrofen.WebServer
             lock (_lock)
             {
                 _status = ConnectStatus.Closed;
-                if (_server != null)
+                if (_listener != null)
                 {
-                    try { _server.Stop(); }
+                    try { _listener.Stop(); }
                     catch { }
-                    _server = null;
+                    _listener = null;
                 }
             }
             _main = null;
@@ -217,7 +217,7 @@ namespace Solrofen.WebServer
             TcpClient client;
             try { client = listener.EndAcceptTcpClient(ar); }
             catch (Exception) { tcpClientConnected.Set(); return; }
-            if (_status != ConnectStatus.Open || _server == null || _main == null)
+            if (_status != ConnectStatus.Open || _listener == null || _main == null)
             {
                 client.Close();
                 tcpClientConnected.Set();

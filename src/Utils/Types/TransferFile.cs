@@ -17,7 +17,7 @@ namespace Solrofen.Utils.Types
 {
     public class TransferFile
     {
-        protected void TransferBinary(TcpClient client, string file, string contents)
+        protected void TransferBinary(TcpClient client, string file, string contentType)
         {
             var real = GetRealPath(file);
             // An unresolved path arrives here as an empty string and gets a 404 reply.
@@ -38,7 +38,7 @@ namespace Solrofen.Utils.Types
                     // on the wire before the raw file bytes written directly to networkStream;
                     // without it the body could arrive first.
                     streamWriter.WriteLine("HTTP/1.1 200 OK");
-                    streamWriter.WriteLine(contents);
+                    streamWriter.WriteLine(contentType);
                     streamWriter.WriteLine();
                     using (var fs = File.Open(real, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
@@ -50,7 +50,7 @@ namespace Solrofen.Utils.Types
             catch { }
         }
 
-        protected void TransferBinary(TcpClient client, string file, Dictionary<string, string> replace, string contents)
+        protected void TransferBinary(TcpClient client, string file, Dictionary<string, string> replace, string contentType)
         {
             // The read happens outside the try: a missing file gets a 404 reply, and an unreadable
             // one leaves data as "", so an empty 200 page is sent.
@@ -79,7 +79,7 @@ namespace Solrofen.Utils.Types
                 using (StreamWriter streamWriter = new StreamWriter(networkStream) { AutoFlush = true })
                 {
                     streamWriter.WriteLine("HTTP/1.1 200 OK");
-                    streamWriter.WriteLine(contents);
+                    streamWriter.WriteLine(contentType);
                     streamWriter.WriteLine();
                     // WriteLine adds a trailing CRLF after the body.
                     streamWriter.WriteLine(data);
@@ -89,16 +89,16 @@ namespace Solrofen.Utils.Types
             }
             catch { }
         }
-        protected void TransferBinary(TcpClient client, Dictionary<string, string> replace, string data, string contents)
+        protected void TransferBinary(TcpClient client, Dictionary<string, string> replace, string data, string contentType)
         {
             // Works like the file overload, except that the template text is passed in, so no path
             // lookup or file read happens.
-            var splits = data;
+            var text = data;
             if (replace != null)
             {
                 foreach (var key in replace.Keys)
                 {
-                    splits = splits.Replace(key, replace[key]);
+                    text = text.Replace(key, replace[key]);
                 }
             }
 
@@ -109,9 +109,9 @@ namespace Solrofen.Utils.Types
                 using (StreamWriter streamWriter = new StreamWriter(networkStream) { AutoFlush = true })
                 {
                     streamWriter.WriteLine("HTTP/1.1 200 OK");
-                    streamWriter.WriteLine(contents);
+                    streamWriter.WriteLine(contentType);
                     streamWriter.WriteLine();
-                    streamWriter.WriteLine(splits);
+                    streamWriter.WriteLine(text);
                     streamWriter.Flush();
                     networkStream.Flush();
                 }
@@ -124,8 +124,8 @@ namespace Solrofen.Utils.Types
         /// </summary>
         /// <param name="client"></param>
         /// <param name="img"></param>
-        /// <param name="ctttypes"></param>
-        protected void TransferImage(TcpClient client, Bitmap img, string ctttypes = "Content-Type: image/png;")
+        /// <param name="contentType"></param>
+        protected void TransferImage(TcpClient client, Bitmap img, string contentType = "Content-Type: image/png;")
         {
             // A null image returns before anything is written, so this method leaves the
             // connection without a response.
@@ -139,13 +139,13 @@ namespace Solrofen.Utils.Types
                 using (StreamReader streamReader = new StreamReader(networkStream))
                 using (StreamWriter streamWriter = new StreamWriter(networkStream) { AutoFlush = true })
                 {
-                    // ImageToByte encodes to PNG whatever ctttypes says, and does so before the
+                    // ImageToByte encodes to PNG whatever contentType says, and does so before the
                     // header is written, so an encoding failure is caught with nothing sent.
-                    var bmp = ImageToByte(img);
+                    var bytes = ImageToByte(img);
                     streamWriter.WriteLine("HTTP/1.1 200 OK");
-                    streamWriter.WriteLine(ctttypes);
+                    streamWriter.WriteLine(contentType);
                     streamWriter.WriteLine();
-                    networkStream.Write(bmp, 0, bmp.Length);
+                    networkStream.Write(bytes, 0, bytes.Length);
                     networkStream.Flush();
                 }
             }
@@ -157,8 +157,8 @@ namespace Solrofen.Utils.Types
         /// </summary>
         /// <param name="client"></param>
         /// <param name="file"></param>
-        /// <param name="contents"></param>
-        protected void TransferImage(TcpClient client, string file, string contents)
+        /// <param name="contentType"></param>
+        protected void TransferImage(TcpClient client, string file, string contentType)
         {
             var real = GetRealPath(file);
             // A missing file gets a 404 reply.
@@ -177,11 +177,11 @@ namespace Solrofen.Utils.Types
                     // unreadable file ends in the catch with nothing written.
                     using (Bitmap img = new Bitmap(real))
                     {
-                        var bmp = ImageToByte(img);
+                        var bytes = ImageToByte(img);
                         streamWriter.WriteLine("HTTP/1.1 200 OK");
-                        streamWriter.WriteLine(contents);
+                        streamWriter.WriteLine(contentType);
                         streamWriter.WriteLine();
-                        networkStream.Write(bmp, 0, bmp.Length);
+                        networkStream.Write(bytes, 0, bytes.Length);
                         networkStream.Flush();
                     }
                 }
